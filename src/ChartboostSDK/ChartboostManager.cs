@@ -1,0 +1,32 @@
+using UnityEngine;
+using ChartboostSDK;
+
+namespace ChartboostSDK
+{
+	/// <summary>
+	/// Numbering starts at 1, so default(CBLevelType), which is 0, matches no member.
+	/// </summary>
+	public enum CBLevelType
+	{
+		HIGHEST_LEVEL_REACHED       = 1,
+		CURRENT_AREA                = 2,
+		CHARACTER_LEVEL             = 3,
+		OTHER_SEQUENTIAL            = 4,
+		OTHER_NONSEQUENTIAL			= 5
+	}
+	public enum CBClickError
+	{
+		UriInvalid,
+		UriUnrecognized,
+		AgeGateFailure,
+		Internal
+	}
+
+    public enum CBStatusBarBehavior
+    {
+        Ignore,
+        RespectButtons,
+        Respect
+
+    }
+}
