@@ -636,6 +636,7 @@ public class GamePlay : MonoBehaviour {
 				bulletCounter--;
 
 				GameObject bulletHandler = Instantiate(Bullet, GunTip.transform.position, GunTip.transform.rotation) as GameObject;
+				SmoothFollow.instance.target = bulletHandler.transform;
 
 
 				bulletHandler.GetComponent<Rigidbody>().AddForce(GunTip.transform.forward * shootForce);

@@ -32,9 +32,8 @@ public class SceneFader : MonoBehaviour
 
     public IEnumerator FadeIn()
     {
-        // t counts down from 2 to 0, so the curve is sampled over 0–2 here but only over 0–1 when
-        // fading out.
-        float t = 2f;
+        // t counts down from 1 to 0, the same span of the curve as fading out.
+        float t = 1f;
 
         while (t > 0f)
         {

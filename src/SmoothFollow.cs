@@ -45,8 +45,12 @@ public class SmoothFollow : MonoBehaviour
         // Damp the height
         currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 
-        // Only height is damped; x and z snap onto the target every frame.
+        // Convert the angle into a rotation
+        var currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
+
+        // Set the position of the camera on the x-z plane to distance meters behind the target
         transform.position = target.position;
+        transform.position -= currentRotation * Vector3.forward * distance;
 
         // Set the height of the camera
         transform.position = new Vector3(transform.position.x , currentHeight, transform.position.z);

@@ -19,8 +19,8 @@ public class myJoystickInputControll : MonoBehaviour {
     void Start()
     {
        angle  = transform.eulerAngles;
-        xAxis = angle.x;
-        yAxis = angle.y;
+        xAxis = angle.y;
+        yAxis = angle.x;
 
         initialXAxis = xAxis;
         initialYAxis = yAxis;
@@ -40,18 +40,17 @@ public class myJoystickInputControll : MonoBehaviour {
    
 
     /// <summary>
-    /// Removes at most one 720° step and then clamps, e.g. 800 with limits -60..60 becomes 80, then
-    /// 60.
+    /// Removes at most one full turn and then clamps, e.g. 400 with limits -60..60 becomes 40.
     /// </summary>
     public static float ClampAngle(float angle, float min, float max)
     {
-        if (angle < -720f)
+        if (angle < -360f)
         {
-            angle += 720f;
+            angle += 360f;
         }
-        if (angle > 720f)
+        if (angle > 360f)
         {
-            angle -= 720f;
+            angle -= 360f;
         }
         return Mathf.Clamp(angle, min, max);
     }
