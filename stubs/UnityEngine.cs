@@ -154,10 +154,9 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
-    // Held as Euler angles in degrees; there is no roll-free composition to do.
+    // Held as Euler angles in degrees: the scripts only build, read and apply rotations.
     public struct Quaternion
     {
         public Vector3 eulerAngles;

@@ -84,24 +84,16 @@ public class JobTests
         Assert.False(Visible("SettingsPannel"));
     }
 
-    [Fact]
-    public void Sounds_toggle_swaps_icons_mutes_the_tap_and_saves()
+    [Theory]
+    [InlineData("Sounds", "ButtonTap", "soundoff", "soundon")]
+    [InlineData("Music", "BGMusic", "BgMusicOff", "bgMusicon")]
+    public void Sounds_and_music_toggles_swap_icons_mute_and_save(string toggle, string source, string off, string on)
     {
-        Do("wait 4.6", "tap Settings", "tap Sounds");
-        var tap = Find("ButtonTap").GetComponent<AudioSource>();
-        Assert.Equal((true, false, 0f, 0), (Visible("soundoff"), Visible("soundon"), tap.volume, PlayerPrefs.GetInt("Sounds")));
-        Do("tap Sounds");
-        Assert.Equal((false, true, 1f, 1), (Visible("soundoff"), Visible("soundon"), tap.volume, PlayerPrefs.GetInt("Sounds")));
-    }
-
-    [Fact]
-    public void Music_toggle_swaps_icons_mutes_the_music_and_saves()
-    {
-        Do("wait 4.6", "tap Settings", "tap Music");
-        var music = Find("BGMusic").GetComponent<AudioSource>();
-        Assert.Equal((true, false, 0f, 0), (Visible("BgMusicOff"), Visible("bgMusicon"), music.volume, PlayerPrefs.GetInt("Music")));
-        Do("tap Music");
-        Assert.Equal((false, true, 1f, 1), (Visible("BgMusicOff"), Visible("bgMusicon"), music.volume, PlayerPrefs.GetInt("Music")));
+        Do("wait 4.6", "tap Settings", "tap " + toggle);
+        var audio = Find(source).GetComponent<AudioSource>();
+        Assert.Equal((true, false, 0f, 0), (Visible(off), Visible(on), audio.volume, PlayerPrefs.GetInt(toggle)));
+        Do("tap " + toggle);
+        Assert.Equal((false, true, 1f, 1), (Visible(off), Visible(on), audio.volume, PlayerPrefs.GetInt(toggle)));
     }
 
     [Fact]
@@ -141,7 +133,8 @@ public class JobTests
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
         Assert.True(Visible("loadingScreen"));
         Assert.Equal(0.25f, Find("LoadingBar").GetComponent<Image>().fillAmount);
-        Assert.Contains("progress 0.5", Do("wait 0.1", "show") + Log);
+        Do("wait 0.1");
+        Assert.Contains("progress 0.5", Log);
         Assert.Contains("scene GamePlay", Do("show"));
         Assert.True(GamePlay.instance.Levels[0].activeSelf);
     }
