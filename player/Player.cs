@@ -238,73 +238,54 @@ public static class Player
     };
     static readonly float[] facings = { 0, 0, -90, -180, 0, 0, 0, 0, -127.41f, -100 };
 
-    // Each level's targets stand 40 m from the shooter at eye height, the first straight ahead, the
-    // others 12 and 24 degrees to his right.
+    // The targets of levels 1 to 10 (and 11 to 20), by tag: 40 m from the shooter at eye height, the
+    // first straight ahead, the others 12 and 24 degrees to his right. A level is done when all but its
+    // hostages and Fail targets are dead.
+    static readonly string[][] targets =
+    {
+        new[] { "HeadShot" }, new[] { "Finish" }, new[] { "HeadShot" }, new[] { "HeadShot", "HeadShot" },
+        new[] { "Finish", "Hostage" }, new[] { "Finish", "Finish" }, new[] { "HeadShot", "Fail" },
+        new[] { "Finish", "Finish", "Boss" }, new[] { "HeadShot", "Hostage" }, new[] { "Finish", "Finish", "Finish" },
+    };
+
     static void Levels(GamePlay game)
     {
         game.Levels = new GameObject[20];
-        game.TotalDeath = new[] { 1, 1, 1, 2, 1, 2, 1, 3, 1, 3, 1, 1, 1, 2, 1, 2, 1, 3, 1, 3 };
+        game.TotalDeath = new int[20];
         for (int i = 0; i < 20; i++)
         {
             int spot = i % 10;
             var level = game.Levels[i] = Make("Level " + (i + 1), null, false);
             Vector3 At(float angle, float distance = 40) =>
                 spots[spot] + Quaternion.Euler(0, facings[spot] + angle, 0) * Vector3.forward * distance;
+            var made = targets[spot].Select((tag, n) => Target(level, tag, At(12 * n))).ToArray();
+            game.TotalDeath[i] = targets[spot].Count(tag => tag != "Hostage" && tag != "Fail");
             switch (spot + 1)
             {
                 case 2:
                     // The rapist walks out of town: reaching the "Fail" zone fails the level.
-                    var walker = Target(level, "Finish", At(0));
-                    walker.AddComponent<FailScript>();
-                    Path(walker, 3, At(0, 70));
+                    made[0].AddComponent<FailScript>();
+                    Path(made[0], 3, At(0, 70));
                     Zone(level, "Fail", At(0, 70));
-                    break;
-                case 4:
-                    Target(level, "HeadShot", At(0));
-                    Target(level, "HeadShot", At(12));
-                    break;
-                case 5:
-                    Target(level, "Finish", At(0));
-                    Target(level, "Hostage", At(12));
                     break;
                 case 6:
                     // The second gangster comes out once the car has parked.
-                    Target(level, "Finish", At(0));
-                    var rival = Target(level, "Finish", At(12));
-                    rival.SetActive(false);
+                    made[1].SetActive(false);
                     var car = Make("Car", level);
                     car.transform.position = At(-30, 60);
                     car.AddComponent<SphereCollider>().radius = 1;
-                    car.AddComponent<CarParking>().Rivals = new[] { rival };
+                    car.AddComponent<CarParking>().Rivals = new[] { made[1] };
                     Path(car, 5, At(-30, 40));
                     Zone(level, "Parking", At(-30, 40));
                     break;
-                case 7:
-                    Target(level, "HeadShot", At(0));
-                    Target(level, "Fail", At(12));
-                    break;
-                case 8:
-                    Target(level, "Finish", At(0));
-                    Target(level, "Finish", At(12));
-                    Target(level, "Boss", At(24));
-                    break;
-                case 9:
-                    Target(level, "HeadShot", At(0));
-                    Target(level, "Hostage", At(12));
-                    break;
                 case 10:
                     // Once the first dies, the other two run for the "Lost" zones.
-                    var companion = Target(level, "Finish", At(0)).GetComponent<Animator>();
-                    foreach (var angle in new[] { 12f, 24f })
+                    for (int n = 1; n <= 2; n++)
                     {
-                        var runner = Target(level, "Finish", At(angle));
-                        runner.AddComponent<RanAwayScript>().CompanionAnim = new[] { companion };
-                        Path(runner, 3, At(angle, 70)).enabled = false;
-                        Zone(level, "Lost", At(angle, 70));
+                        made[n].AddComponent<RanAwayScript>().CompanionAnim = new[] { made[0].GetComponent<Animator>() };
+                        Path(made[n], 3, At(12 * n, 70)).enabled = false;
+                        Zone(level, "Lost", At(12 * n, 70));
                     }
-                    break;
-                default:
-                    Target(level, "HeadShot", At(0));
                     break;
             }
         }
