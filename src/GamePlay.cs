@@ -286,10 +286,10 @@ public class GamePlay : MonoBehaviour {
 		else
 		{
 			bulletCounter = 3;
-			int r  = Random.Range(0,Levels.Length);
+			int r  = Random.Range(1,Levels.Length+1);
 
 			InstructionPannel.SetActive(false);
-			Levels[r].SetActive(true);	
+			Levels[r-1].SetActive(true);	
 
 			if(r==1)
 			{
@@ -624,7 +624,9 @@ public class GamePlay : MonoBehaviour {
 
 
 
-		if (FireButtonPressed &&shootTime<=Time.time)
+		CanFire = false;
+
+		if (FireButtonPressed &&shootTime<=Time.time && bulletCounter>0)
 		{
 
 
@@ -680,13 +682,11 @@ public class GamePlay : MonoBehaviour {
 		{
 			Player.GetComponent<myJoystickInputControll>().inputSpeed = 5;
 			Camera.main.fieldOfView += (10 - Camera.main.fieldOfView) / 10;
-			ZoomSound.Play();
 		}
 		else
 		{
 			Player.GetComponent<myJoystickInputControll>().inputSpeed = 30;
 			Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, FOV, Time.deltaTime * 4f);
-			ZoomSound.Play();
 		}
 
 	}
@@ -718,6 +718,7 @@ public class GamePlay : MonoBehaviour {
 
 
 		zooming = !zooming;
+		ZoomSound.Play();
 		CrossHairs[0].enabled = !zooming;
 		GunView.enabled = !zooming;
 		CrossHairs[1].enabled = zooming;
@@ -760,13 +761,13 @@ public class GamePlay : MonoBehaviour {
 	public void  LevelCompleteMethod()
 	{
 		
-		if(PlayerPrefs.GetInt("CurrentLevel")==PlayerPrefs.GetInt("Level") && PlayerPrefs.GetInt("Level")<9)
+		if(PlayerPrefs.GetInt("CurrentLevel")==PlayerPrefs.GetInt("Level")+1 && PlayerPrefs.GetInt("Level")<19)
 		{
 			
-			PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
-			PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);
-			if(TotalDeath[currentLevel-1] == totalKills)
+			if(TotalDeath[currentLevel-1] == totalKills && !GameOver)
 			{
+				PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
+				PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);
 				GameOver = true;
 				TotalKillspass.text= totalKills.ToString();
 				NoOfBulletsFiredpass.text = ShootCounter.ToString();
@@ -780,12 +781,12 @@ public class GamePlay : MonoBehaviour {
 		}
 
 
-		else if(PlayerPrefs.GetInt("CurrentLevel")<11)
+		else if(PlayerPrefs.GetInt("CurrentLevel")<21)
 		{
 			
-			PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);//For next level
-			if(TotalDeath[currentLevel-1] == totalKills)
+			if(TotalDeath[currentLevel-1] == totalKills && !GameOver)
 			{
+				PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);//For next level
 				GameOver = true;
 				TotalKillspass.text= totalKills.ToString();
 				NoOfBulletsFiredpass.text = ShootCounter.ToString();
@@ -830,7 +831,6 @@ public class GamePlay : MonoBehaviour {
 	public void NextLevelMethod()
 	{
 		AdManager.instence.ShowChartBoost();
-		PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level") + 1);
 		Loading.SetActive(true);
 		Application.LoadLevel(Application.loadedLevel);
 

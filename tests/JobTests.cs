@@ -221,6 +221,11 @@ public class JobTests
         Assert.False(Visible("levelCompletePanel"));
         Do("release Fire", "wait 2");
         Assert.True(Visible("levelCompletePanel"));
+
+        Player.Start();
+        Play(1);
+        Do("stick 1 0", "wait 0.3", "stick 0 0", "press Fire", "wait 0.1", "stick -1 0", "wait 0.3", "stick 0 0", "wait 0.1");
+        Assert.False(Find("HeadShot").GetComponent<Animator>().GetBool("Die"));
     }
 
     [Fact]
@@ -235,31 +240,31 @@ public class JobTests
     }
 
     [Fact]
-    public void Level_complete_unlocks_from_the_saved_level_only_and_waits_for_every_target()
+    public void Level_complete_waits_for_every_target_counts_once_and_unlocks_only_from_the_latest_level()
     {
-        PlayerPrefs.SetInt("Level", 3);
-        Play(3);
+        Play(13);
         Fire();
         Do("wait 1");
-        Assert.Equal((4, 4), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("CurrentLevel")));
+        Assert.Equal((13, 14), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("CurrentLevel")));
 
         Player.Start();
-        Play(1);
+        Play(11);
         Fire();
-        Do("wait 1");
-        Assert.Equal((4, 2), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("CurrentLevel")));
+        Do("wait 1", "tap NextLevel");
+        Assert.Equal((13, 12), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("CurrentLevel")));
 
         Player.Start();
         Play(8);
         Fire();
+        Do("wait 1");
+        Assert.Equal((false, 8), (Visible("levelCompletePanel"), PlayerPrefs.GetInt("CurrentLevel")));
         TurnRight();
         Fire();
         TurnRight();
-        Do("wait 1");
-        Assert.False(Visible("levelCompletePanel"));
         Fire();
-        Do("wait 1");
+        Do("wait 2");
         Assert.True(Visible("Kills: 3"));
+        Assert.Equal((13, 9, 320), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetInt("CurrentLevel"), PlayerPrefs.GetInt("Coins")));
     }
 
     [Fact]
@@ -287,7 +292,7 @@ public class JobTests
     public void Out_of_bullets_fails_2_5_s_after_the_last_unless_the_level_was_completed()
     {
         Play(1);
-        Do("stick 1 0", "wait 1", "stick 0 0", "press Fire", "wait 1.2", "release Fire", "wait 2.2");
+        Do("stick 1 0", "wait 1", "stick 0 0", "press Fire", "wait 2.2", "release Fire", "wait 1.2");
         Assert.False(Visible("LevelFailedPanel"));
         Do("wait 0.2");
         Assert.True(Visible("Shots: 2"));
