@@ -482,7 +482,7 @@ public class GamePlay : MonoBehaviour {
 				{
 
 
-					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity) as GameObject;
+					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity);
 
 					shotEnemyEffectObject.transform.forward = Bullet.transform.forward - Vector3.up * 0.2f;
 
@@ -513,7 +513,7 @@ public class GamePlay : MonoBehaviour {
 				{
 
 
-					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity) as GameObject;
+					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity);
 
 					shotEnemyEffectObject.transform.forward = Bullet.transform.forward - Vector3.up * 0.2f;
 
@@ -544,7 +544,7 @@ public class GamePlay : MonoBehaviour {
 				{
 
 
-					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity) as GameObject;
+					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity);
 
 					shotEnemyEffectObject.transform.forward = Bullet.transform.forward - Vector3.up * 0.2f;
 
@@ -574,7 +574,7 @@ public class GamePlay : MonoBehaviour {
 				{
 
 
-					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity) as GameObject;
+					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity);
 
 					shotEnemyEffectObject.transform.forward = Bullet.transform.forward - Vector3.up * 0.2f;
 
@@ -605,7 +605,7 @@ public class GamePlay : MonoBehaviour {
 				{
 
 
-					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity) as GameObject;
+					GameObject shotEnemyEffectObject = Instantiate(BloodFx, RayEnemyDetector.point, Quaternion.identity);
 
 					shotEnemyEffectObject.transform.forward = Bullet.transform.forward - Vector3.up * 0.2f;
 
@@ -637,7 +637,7 @@ public class GamePlay : MonoBehaviour {
 
 				bulletCounter--;
 
-				GameObject bulletHandler = Instantiate(Bullet, GunTip.transform.position, GunTip.transform.rotation) as GameObject;
+				GameObject bulletHandler = Instantiate(Bullet, GunTip.transform.position, GunTip.transform.rotation);
 				SmoothFollow.instance.target = bulletHandler.transform;
 
 
@@ -650,7 +650,7 @@ public class GamePlay : MonoBehaviour {
 				{
 					
 
-					GameObject Muzzle = Instantiate(MuzzleFX, GunTip.transform.position, GunTip.transform.rotation) as GameObject;
+					GameObject Muzzle = Instantiate(MuzzleFX, GunTip.transform.position, GunTip.transform.rotation);
 
 					Muzzle.transform.SetParent(GunTip.transform);
 

@@ -14,7 +14,7 @@ public class LevelSelection : MonoBehaviour {
 
     void Start (){
         Time.timeScale = 1;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         
         if(TotalLevels.Count > 0)  {
             foreach(Button btn in TotalLevels) btn.interactable = false;
